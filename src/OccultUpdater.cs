@@ -9,8 +9,9 @@ namespace Updater {
             string ExecutingPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             if (ExecutingPath.Contains("C#")) ExecutingPath = @"C:\Program Files\Occult";
             Console.SetWindowSize(1, 1);
-            // Gives the main program time to exit and release its files.
+            // Gives the main program time to exit and release its files, then waits while it still runs.
             Thread.Sleep(3000);
+            while (System.Diagnostics.Process.GetProcessesByName("Occult").Length > 0) Thread.Sleep(500);
             foreach (string NewFile in Directory.GetFiles(ExecutingPath + @"\Updates")) {
                 if (NewFile.Contains(".zip")) continue;
                 string OldFile = ExecutingPath + @"\" + Path.GetFileName(NewFile);
